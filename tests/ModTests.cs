@@ -1,0 +1,34 @@
+/*
+ * The mod's jobs in one world, loaded once with the example's content.
+ */
+using System;
+using System.Linq;
+using DordaTia;
+using Landfall.TABS;
+using SLMA;
+using Xunit;
+
+public class ModTests
+{
+    static readonly int loadedBeforeService;
+    static UnitBlueprint Unit => Program.Renaissance.Units[0];
+
+    static ModTests()
+    {
+        Program.Start();
+        loadedBeforeService = GOSLMA.CodeAfterSpawn.Count + Program.Renaissance.Units.Count;
+        Program.AddSaveLoader();
+    }
+
+    [Fact]
+    public void LoadWaitsForTheServiceThenMakesTheUnit()
+    {
+        Assert.Equal(0, loadedBeforeService);
+        Assert.Equal(5, new[] { GOSLMA.EditWeapons, GOSLMA.EditClothes, GOSLMA.EditCombatMoves, GOSLMA.CodeAfterSpawn, GOSLMA.EditProjectiles }.Sum(l => l.Count));
+        Assert.Equal("鸡兵", Assert.Single(Program.Renaissance.Units).Entity.Name);
+        Assert.Equal(new[] { "飞雷神（切勿兵编内测试用）", "嗦血" }, Unit.moves.Select(m => m.name));
+        Assert.NotNull(Unit.moves[0].GetComponent<趋势技能>());
+        Assert.NotNull(Unit.moves[1].GetComponent<嗦血>());
+        Assert.Null(Unit.moves[1].GetComponent<趋势技能>());
+    }
+}
