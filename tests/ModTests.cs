@@ -31,4 +31,14 @@ public class ModTests
         Assert.NotNull(Unit.moves[1].GetComponent<嗦血>());
         Assert.Null(Unit.moves[1].GetComponent<趋势技能>());
     }
+
+    [Fact]
+    public void ItemsAreFoundByNameAndAMissGivesTheFallback()
+    {
+        var items = MyModItems.GetInstance();
+        items.AddItem(new Item { name = "blade", Kind = Item.kind.Weapon });
+        Assert.Equal(Item.kind.Weapon, items.GetItem("blade").Kind);
+        Assert.Equal(Item.kind.Other, items.GetItem("never added").Kind);
+        Assert.Throws<ArgumentException>(() => items.AddItem(new Item { name = "blade" }));
+    }
 }

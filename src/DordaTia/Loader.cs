@@ -48,8 +48,8 @@ namespace DordaTia
                 UManager.EditBlueprint(resource, db);
             }
             Debug.Log("Loaded " + UManager.modname + " Successfully");
-            Debug.Log(UManager.modname + "is made in SFT by NorriRo");
-            Debug.Log(UManager.modder + "wished you a pleasant trip");
+            Debug.Log(UManager.modname + " is made in SFT by NorriRo");
+            Debug.Log(UManager.modder + " wished you a pleasant trip");
         }
     }
 }

@@ -37,9 +37,8 @@ namespace DordaTia
         public Item GetItem(string name)
         {
             Item result = new Item { name = null, Kind = Item.kind.Other };
-            // On a miss TryGetValue sets result to null, replacing the Item made above, so unknown
-            // names return null.
-            items.TryGetValue(name, out result);
+            // A miss keeps the Item made above, so unknown names return that fallback.
+            if (items.TryGetValue(name, out Item found)) result = found;
             return result;
         }
     }
