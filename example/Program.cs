@@ -18,7 +18,6 @@ public static class Program
     public static Faction Renaissance;
     public static GameModeService GameModes = new GameModeService();
 
-    // Loads the mod and runs a frame before the save-loader service exists.
     public static void Start()
     {
         Halberd = new UnitBlueprint { name = "UNIT_RENAISSANCE_HALBERD", Entity = { Name = "Halberd" } };
@@ -28,13 +27,11 @@ public static class Program
         new GameObject("ServiceLocator").AddComponent<ServiceLocator>();
         ServiceLocator.AddService(GameModes);
         BaseUnityPlugin.LoadPlugins(typeof(UManager).Assembly);
-        MonoBehaviour.RunFrame(0.02f);
     }
 
-    public static void AddSaveLoader()
+    public static void Frames(double seconds)
     {
-        ServiceLocator.AddService(new SaveLoader());
-        for (var end = DateTime.Now.AddSeconds(0.5); DateTime.Now < end; Thread.Sleep(20)) MonoBehaviour.RunFrame(0.02f);
+        for (var end = DateTime.Now.AddSeconds(seconds); DateTime.Now < end; Thread.Sleep(20)) MonoBehaviour.RunFrame(0.02f);
     }
 
     public static Unit[] Spawn(UnitBlueprint unit) => new[]
@@ -56,7 +53,9 @@ public static class Program
     public static void Main()
     {
         Start();
-        AddSaveLoader();
+        MonoBehaviour.RunFrame(0.02f);
+        ServiceLocator.AddService(new SaveLoader());
+        Frames(0.5);
         var units = Spawn(Renaissance.Units[0]);
         Console.WriteLine($"{units[0].gameObject.name}: {string.Join(", ", units[0].unitBlueprint.moves.Select(m => m.name))}");
         Fight(units, 20);

@@ -16,8 +16,10 @@ public class ModTests
     static ModTests()
     {
         Program.Start();
+        Program.Frames(0.4);
         loadedBeforeService = GOSLMA.CodeAfterSpawn.Count + Program.Renaissance.Units.Count;
-        Program.AddSaveLoader();
+        ServiceLocator.AddService(new SaveLoader());
+        Program.Frames(0.5);
     }
 
     [Fact]
