@@ -35,6 +35,21 @@ public class ModTests
     }
 
     [Fact]
+    public void SkillsMakeTheUnitImmuneAndDestroyEachTargetThenWinOnce()
+    {
+        var units = Program.Spawn(Unit);
+        var told = Program.GameModes.CurrentGameMode.Told;
+        Program.Fight(units, 4);
+        Assert.True(units[1] == null && units[2] != null);
+        Assert.Empty(told);
+        Program.Fight(units, 40);
+        Assert.Equal(9999999, units[0].data.immunityForSeconds);
+        Assert.True(units[2] == null);
+        Assert.Equal(20, units[0].data.mainRig.position.x);
+        Assert.Equal(new[] { "OnWinnerDecided Red Destroy", "DecideWinner Red Destroy" }, told);
+    }
+
+    [Fact]
     public void ItemsAreFoundByNameAndAMissGivesTheFallback()
     {
         var items = MyModItems.GetInstance();
@@ -42,5 +57,13 @@ public class ModTests
         Assert.Equal(Item.kind.Weapon, items.GetItem("blade").Kind);
         Assert.Equal(Item.kind.Other, items.GetItem("never added").Kind);
         Assert.Throws<ArgumentException>(() => items.AddItem(new Item { name = "blade" }));
+    }
+
+    [Fact]
+    public void SetRidersSetsTheBlueprintsRiders()
+    {
+        var riders = new[] { Program.Halberd };
+        UManager.SetRiders(Unit, riders);
+        Assert.Same(riders, Unit.Riders);
     }
 }
