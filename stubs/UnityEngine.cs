@@ -116,9 +116,9 @@ namespace UnityEngine
         public static void RunFrame(float deltaTime)
         {
             Time.deltaTime = deltaTime;
-            foreach (var b in live.OfType<MonoBehaviour>().Where(b => b.gameObject != null && b.gameObject.Runs).ToList())
+            foreach (var b in live.OfType<MonoBehaviour>().ToList())
             {
-                if (!b) continue;
+                if (!b || b.gameObject == null || !b.gameObject.Runs) continue;
                 if (!b.started) b.Call("Start");
                 b.started = true;
                 b.Call("Update");
