@@ -42,6 +42,7 @@ public static class Program
     // Each frame the unit targets the next live enemy; once none is left the last target stays.
     public static void Fight(Unit[] units, int frames)
     {
+        foreach (var l in Resources.FindObjectsOfTypeAll<GameState.GameStateListener>()) l.OnEnterBattleState();
         for (var i = 0; i < frames; i++)
         {
             var target = units[0].data.targetData;
@@ -58,6 +59,7 @@ public static class Program
         Frames(0.5);
         var units = Spawn(Renaissance.Units[0]);
         Console.WriteLine($"{units[0].gameObject.name}: {string.Join(", ", units[0].unitBlueprint.moves.Select(m => m.name))}");
+        Frames(0.2);
         Fight(units, 20);
         var data = units[0].data;
         Console.WriteLine($"immunity {data.immunityForSeconds}, position x {data.mainRig.position.x}, enemies left {units.Count(u => u) - 1}");

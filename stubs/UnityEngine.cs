@@ -46,7 +46,7 @@ namespace UnityEngine
     {
         List<Component> components = new List<Component>();
         public Transform transform;
-        public bool activeSelf { get; private set; } = true;
+        bool activeSelf = true;
 
         public GameObject(string name)
         {
@@ -108,7 +108,7 @@ namespace UnityEngine
         public void StartCoroutine(IEnumerator routine) { if (routine.MoveNext()) routines.Add(routine); }
 
         internal void Call(string method) =>
-            GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(this, null);
+            GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic)?.Invoke(this, null);
 
         internal override void Copied(Transform parent) { started = false; routines = new List<IEnumerator>(); }
 
@@ -118,7 +118,7 @@ namespace UnityEngine
             Time.deltaTime = deltaTime;
             foreach (var b in live.OfType<MonoBehaviour>().ToList())
             {
-                if (!b || b.gameObject == null || !b.gameObject.Runs) continue;
+                if (!b || !b.gameObject.Runs) continue;
                 if (!b.started) b.Call("Start");
                 b.started = true;
                 b.Call("Update");

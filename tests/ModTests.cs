@@ -39,7 +39,8 @@ public class ModTests
     {
         var units = Program.Spawn(Unit);
         var told = Program.GameModes.CurrentGameMode.Told;
-        Program.Fight(units, 4);
+        Program.Frames(0.2);
+        Program.Fight(units, 3);
         Assert.True(units[1] == null && units[2] != null);
         Assert.Empty(told);
         Program.Fight(units, 40);

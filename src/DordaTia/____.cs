@@ -1,7 +1,7 @@
 /*
  * Once added to a unit, each frame it moves the unit onto its current target and destroys that
- * target, at most once per 0.05 s of game time. Separately, it clears all win conditions and
- * declares the unit's team the winner, once, using the popup text set in Start.
+ * target, at most once per 0.05 s of game time. Separately, in battle, it clears all win conditions
+ * and declares the unit's team the winner, once, using the popup text set in Start.
  */
 using Landfall.TABS;
 using UnityEngine;
@@ -19,7 +19,7 @@ namespace DordaTia
         {
             unit = base.transform.root.GetComponent<Unit>();
             gameModeService = ServiceLocator.GetService<GameModeService>();
-            战斗中判断 = true;
+            战斗中判断 = false;
             计数器 = 0;
             弹窗 = "Destroy";
             判断 = true;
@@ -50,6 +50,7 @@ namespace DordaTia
         public string 弹窗;
         public override void OnEnterBattleState()
         {
+            战斗中判断 = true;
         }
         public override void OnEnterPlacementState()
         {
