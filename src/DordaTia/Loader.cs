@@ -43,7 +43,7 @@ namespace DordaTia
 
             // FindObjectsOfTypeAll also returns assets outside any scene, so loaded but unplaced
             // blueprints are edited too.
-            foreach (var resource in (UnitBlueprint[])Resources.FindObjectsOfTypeAll<UnitBlueprint>())
+            foreach (var resource in Resources.FindObjectsOfTypeAll<UnitBlueprint>())
             {
                 UManager.EditBlueprint(resource, db);
             }
