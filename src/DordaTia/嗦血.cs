@@ -10,7 +10,7 @@ namespace DordaTia
         private Unit unit;
         private void Start()
         {
-            unit = base.transform.root.GetComponent<Unit>();
+            unit = transform.root.GetComponent<Unit>();
             unit.data.immunityForSeconds = 9999999;
         }
     }

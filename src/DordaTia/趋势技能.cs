@@ -17,7 +17,7 @@ namespace DordaTia
         bool 判断;
         private void Start()
         {
-            unit = base.transform.root.GetComponent<Unit>();
+            unit = transform.root.GetComponent<Unit>();
             gameModeService = ServiceLocator.GetService<GameModeService>();
             战斗中判断 = false;
             计数器 = 0;
