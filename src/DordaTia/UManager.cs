@@ -54,14 +54,14 @@ namespace DordaTia
 
         public static void Init(DM.LandfallContentDatabase db)
         {
-            UnitBlueprint tumble = SLMATool.CreateUnit("鸡兵", (UnitBlueprint)SLMALoader.SDic["blueprints"]["UNIT_RENAISSANCE_HALBERD"], (Faction)SLMALoader.SDic["factions"]["Renaissance"], (Sprite)SLMALoader.SDic["sprites"]["Icons_128x128_Halberd"]);
+            UnitBlueprint 鸡兵 = SLMATool.CreateUnit("鸡兵", (UnitBlueprint)SLMALoader.SDic["blueprints"]["UNIT_RENAISSANCE_HALBERD"], (Faction)SLMALoader.SDic["factions"]["Renaissance"], (Sprite)SLMALoader.SDic["sprites"]["Icons_128x128_Halberd"]);
             // Both moves are copies of the same Head_up template and differ only in name, numeric
             // id and the behaviour added afterwards.
             GameObject 飞雷神 = UPool.MyPool.AddObject("飞雷神（切勿兵编内测试用）", (GameObject)SLMALoader.SDic["moves"]["Head_up"], true, HideFlags.DontSave, null, 981563, true);
             飞雷神.AddComponent<趋势技能>();
             GameObject 嗦血技能 = UPool.MyPool.AddObject("嗦血", (GameObject)SLMALoader.SDic["moves"]["Head_up"], true, HideFlags.DontSave, null, 981564, true);
             嗦血技能.AddComponent<嗦血>();
-            ChineseLibrary.技能设置(tumble, new GameObject[] { 飞雷神, 嗦血技能 });
+            ChineseLibrary.技能设置(鸡兵, new GameObject[] { 飞雷神, 嗦血技能 });
         }
 
 
